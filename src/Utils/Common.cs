@@ -1,0 +1,32 @@
+using System;
+using System.Windows.Forms;
+
+namespace PdfMerging.Utils
+{
+    /// <summary>
+    /// 共通处理
+    /// </summary>
+    public class Common
+    {
+        /// <summary>
+        /// 在窗口的UI线程上显示消息框，并等待用户的回答
+        /// </summary>
+        /// <param name="owner">所属窗口</param>
+        /// <param name="text">消息内容</param>
+        /// <param name="caption">标题</param>
+        /// <param name="buttons">按钮</param>
+        /// <param name="icon">图标</param>
+        /// <returns>用户的回答</returns>
+        public static DialogResult ShowMessageBox( Form owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon )
+        {
+            // Called from a worker thread, the box is shown on the form's UI thread, and Invoke
+            // waits until the user has answered.
+            if ( owner.InvokeRequired )
+            {
+                return ( DialogResult ) owner.Invoke( new Func<DialogResult>( () => MessageBox.Show( owner, text, caption, buttons, icon ) ) );
+            }
+
+            return MessageBox.Show( owner, text, caption, buttons, icon );
+        }// end ShowMessageBox
+    }
+}
