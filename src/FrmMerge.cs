@@ -146,6 +146,10 @@ namespace PdfMerging
                 // the merge fails.
                 ConfigMgr.Save( config );
 
+                // Every page selection is parsed before the output file is created, so one that
+                // cannot be parsed ends the merge with its own message and leaves no file.
+                this.pdfFiles.ForEach( fileInfo => DecodePageRange( fileInfo.Pages ?? "" ) );
+
                 // 文件名命名
                 string fileName  = Path.GetFileNameWithoutExtension( this.pdfFiles[0].FullPath );
 
