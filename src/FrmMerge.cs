@@ -193,8 +193,9 @@ namespace PdfMerging
                 Common.ShowMessageBox( this, "转换完成", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information );
 
                 // Setting DialogResult closes the dialog when it was shown modally, and reports
-                // success to the caller.
-                this.DialogResult = DialogResult.OK;
+                // success to the caller. It is set on the UI thread, so the closing events run
+                // there and FrmMerge_FormClosing does not abort this thread from inside itself.
+                this.BeginInvoke( new Action( () => this.DialogResult = DialogResult.OK ) );
             }
             catch ( ThreadAbortException )
             {
