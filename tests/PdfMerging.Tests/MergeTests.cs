@@ -121,6 +121,14 @@ namespace PdfMerging.Tests
 
             Assert.Equal( 1, boxes );
             Assert.Equal( new[] { 110f, 120f, 200f, 210f }, PageSizes( Path.Combine( dir, "first等2个文件.pdf" ) ).Select( s => s[0] ) );
+
+            // The next merge dialog opens with the folder and page size of this merge.
+            using ( var next = new FrmMerge( new List<PdfFileInfo>() ) )
+            {
+                next.Show();
+                Assert.Equal( dir, Find<TextBox>( next, "txtSavePath" ).Text );
+                Assert.Equal( "保持原有大小", Find<ComboBox>( next, "cmbPageSize" ).SelectedItem );
+            }
         }
 
         [Fact]
