@@ -78,8 +78,8 @@ namespace PdfMerging
                 cmbPageSize.Items.Add( item );
             }
 
-            // DropDownList allows only the listed names, so only these names can reach
-            // GetRectangle.
+            // DropDownList allows only the listed names, so only these names are looked up as
+            // PageSize fields.
             cmbPageSize.DropDownStyle = ComboBoxStyle.DropDownList;
 
 
@@ -177,15 +177,16 @@ namespace PdfMerging
                 }
 
                 // Index 0 is the keep-original-size entry added first in FrmMerge_Load. Every
-                // other entry is a size name passed to PageSize.GetRectangle, so that entry must
-                // stay first.
+                // other entry is the name of a PageSize field, so that entry must stay first.
                 if ( this.cmbPageSize.SelectedIndex == 0 )
                 {
                     DoMergeByOriginalPageSize( savePdfFileFullName );
                 }
                 else
                 {
-                    var pageSizeRect = iTextSharp.text.PageSize.GetRectangle( pageSize );
+                    // The field is looked up by the item's own text: PageSize.GetRectangle
+                    // upper-cases the name and so finds no Letter or Legal.
+                    var pageSizeRect = ( iTextSharp.text.Rectangle ) typeof( iTextSharp.text.PageSize ).GetField( pageSize ).GetValue( null );
 
                     DoMergeByCustomPageSize( savePdfFileFullName, pageSizeRect );
                 }

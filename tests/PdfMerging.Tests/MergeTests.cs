@@ -57,6 +57,22 @@ namespace PdfMerging.Tests
             }
         }
 
+        /// <summary>
+        /// The width of the source page that each page of a merge to a chosen size shows.
+        /// </summary>
+        private static float[] SourceWidths( string path )
+        {
+            using ( var reader = new PdfReader( path ) )
+            {
+                return Enumerable.Range( 1, reader.NumberOfPages ).Select( i =>
+                {
+                    var xobjects = reader.GetPageN( i ).GetAsDict( PdfName.Resources ).GetAsDict( PdfName.Xobject );
+                    var template = ( PdfDictionary ) PdfReader.GetPdfObject( xobjects.Get( xobjects.Keys.Cast<PdfName>().Single() ) );
+                    return template.GetAsArray( PdfName.Bbox ).GetAsNumber( 2 ).FloatValue;
+                } ).ToArray();
+            }
+        }
+
         private static T Find<T>( Control parent, string name ) where T : Control
         {
             return ( T ) parent.Controls.Find( name, true ).Single();
@@ -139,6 +155,18 @@ namespace PdfMerging.Tests
             Merge( new List<PdfFileInfo> { new PdfFileInfo { FullPath = path, Pages = "5，3-2,9" } }, "保持原有大小" );
 
             Assert.Equal( new[] { 102f, 103f, 105f }, PageSizes( Path.Combine( dir, "pages等1个文件.pdf" ) ).Select( s => s[0] ) );
+        }
+
+        [Fact]
+        public void MergeToLetterScalesTheSelectedPagesOntoLetterPages()
+        {
+            string path = MakePdf( "sized", 100, 110, 120 );
+
+            Assert.Equal( DialogResult.OK, Merge( new List<PdfFileInfo> { new PdfFileInfo { FullPath = path, Pages = "1,3" } }, "Letter" ) );
+
+            string merged = Path.Combine( dir, "sized等1个文件.pdf" );
+            Assert.All( PageSizes( merged ), size => Assert.Equal( new[] { 612f, 792f }, size ) );
+            Assert.Equal( new[] { 100f, 120f }, SourceWidths( merged ) );
         }
 
         [Fact]
