@@ -63,7 +63,7 @@ namespace PdfMerging.Utils
                 if (isUTF8(stream))
                 {
                     // UTF-8编码
-                    code = hasBom ? new UTF8Encoding(false) : Encoding.UTF8;
+                    code = hasBom ? Encoding.UTF8 : new UTF8Encoding(false);
                 }
             }
             return code;
@@ -77,7 +77,6 @@ namespace PdfMerging.Utils
         private static Boolean isUTF8(Stream stream)
         {
             byte[] buffer = new byte[1];
-            stream.Read(buffer, 0, 1);
             while (stream.Read(buffer, 0, 1) > 0)
             {
                 if (buffer[0] < 128) // ANSI字符，高位为0
