@@ -19,6 +19,13 @@ namespace PdfMerging.Utils
         /// <returns>用户的回答</returns>
         public static DialogResult ShowMessageBox( Form owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon )
         {
+            // Once the owner has been closed there is no window left to show the box on, as
+            // when FrmMerge is closed while its merge runs: nobody is asked.
+            if ( owner.IsDisposed || ! owner.IsHandleCreated )
+            {
+                return DialogResult.None;
+            }
+
             // Called from a worker thread, the box is shown on the form's UI thread, and Invoke
             // waits until the user has answered.
             if ( owner.InvokeRequired )
