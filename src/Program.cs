@@ -11,7 +11,16 @@ namespace PdfMerging
         [STAThread]
         static void Main()
         {
-            ConfigMgr.Save(new Model.ConfigInfo());
+            // The saved settings are written back, not replaced by defaults, so the folder and page
+            // size survive a restart; the first start writes the defaults. Where the program folder
+            // cannot be written, the program still starts, and ConfigMgr.Get gives the defaults.
+            try
+            {
+                ConfigMgr.Save(ConfigMgr.Get());
+            }
+            catch (Exception)
+            {
+            }
 
             Application.EnableVisualStyles();
             // Must run before any window is created, so it stays ahead of Application.Run.
