@@ -124,17 +124,22 @@ namespace PdfMerging
         {
             try
             {
-                string savePath = this.txtSavePath.Text.Trim();
+                // The controls belong to the UI thread, so this thread reads and changes them
+                // through Invoke.
+                string savePath = ( string ) this.Invoke( new Func<string>( () => this.txtSavePath.Text.Trim() ) );
 
                 // Disabling every control stops a second merge from starting. The finally block
                 // enables them again after success, failure or abort.
-                foreach ( Control c in this.Controls )
+                this.Invoke( new Action( () =>
                 {
-                    c.Enabled = false;
-                }
+                    foreach ( Control c in this.Controls )
+                    {
+                        c.Enabled = false;
+                    }
 
-                this.Cursor     = Cursors.WaitCursor;
-                string pageSize = ( string ) this.cmbPageSize.SelectedItem;
+                    this.Cursor     = Cursors.WaitCursor;
+                } ) );
+                string pageSize = ( string ) this.Invoke( new Func<object>( () => this.cmbPageSize.SelectedItem ) );
 
                 // 保存配置
                 ConfigInfo config = new ConfigInfo();
@@ -178,7 +183,7 @@ namespace PdfMerging
 
                 // Index 0 is the keep-original-size entry added first in FrmMerge_Load. Every
                 // other entry is the name of a PageSize field, so that entry must stay first.
-                if ( this.cmbPageSize.SelectedIndex == 0 )
+                if ( ( int ) this.Invoke( new Func<int>( () => this.cmbPageSize.SelectedIndex ) ) == 0 )
                 {
                     DoMergeByOriginalPageSize( savePdfFileFullName );
                 }
@@ -207,12 +212,23 @@ namespace PdfMerging
             }
             finally
             {
-                foreach ( Control c in this.Controls )
+                // BeginInvoke does not wait, so this thread never waits on a UI thread that is
+                // closing the dialog. A dialog already closed has nothing left to restore.
+                try
                 {
-                    c.Enabled = true;
-                }
+                    this.BeginInvoke( new Action( () =>
+                    {
+                        foreach ( Control c in this.Controls )
+                        {
+                            c.Enabled = true;
+                        }
 
-                this.Cursor = Cursors.Default;
+                        this.Cursor = Cursors.Default;
+                    } ) );
+                }
+                catch ( InvalidOperationException )
+                {
+                }
             }
         }// end DoMergeThread
 

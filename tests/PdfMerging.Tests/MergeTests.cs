@@ -28,6 +28,7 @@ namespace PdfMerging.Tests
         {
             Directory.Delete( dir, true );
             File.Delete( Path.Combine( Application.StartupPath, "settings.dat" ) );
+            Control.CheckForIllegalCrossThreadCalls = false;
         }
 
         /// <summary>
@@ -125,6 +126,9 @@ namespace PdfMerging.Tests
         public void MainWindowMergesTheChosenPagesInOrder()
         {
             string first = MakePdf( "first", 100, 110, 120 ), second = MakePdf( "second", 200, 210 );
+
+            // As under a debugger: a control touched off its UI thread throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
 
             using ( var main = new Merging() )
             {
