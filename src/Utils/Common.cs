@@ -27,10 +27,18 @@ namespace PdfMerging.Utils
             }
 
             // Called from a worker thread, the box is shown on the form's UI thread, and Invoke
-            // waits until the user has answered.
+            // waits until the user has answered. The owner may still be closed after the check
+            // above; Invoke then throws, and nobody is asked.
             if ( owner.InvokeRequired )
             {
-                return ( DialogResult ) owner.Invoke( new Func<DialogResult>( () => MessageBox.Show( owner, text, caption, buttons, icon ) ) );
+                try
+                {
+                    return ( DialogResult ) owner.Invoke( new Func<DialogResult>( () => MessageBox.Show( owner, text, caption, buttons, icon ) ) );
+                }
+                catch ( InvalidOperationException )
+                {
+                    return DialogResult.None;
+                }
             }
 
             return MessageBox.Show( owner, text, caption, buttons, icon );
