@@ -93,6 +93,11 @@ namespace PdfMerging.Utils
                     currByte <<= 1;
                 }
                 charByteLength--;
+                // A continuation byte (10xxxxxx) cannot start a character.
+                if (charByteLength == 0)
+                {
+                    return false;
+                }
                 // 多字节字符的处理
                 for (int i = 0; i < charByteLength; i++)
                 {

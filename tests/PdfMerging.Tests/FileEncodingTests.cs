@@ -37,6 +37,8 @@ namespace PdfMerging.Tests
 
             // Latin-1 "éabc" is not UTF-8: the GB2312 fallback.
             Assert.Equal( 936, Get( 0xE9, 0x61, 0x62, 0x63 ).CodePage );
+            // GB2312 "啊a": 0xB0 (10xxxxxx) cannot start a UTF-8 character.
+            Assert.Equal( 936, Get( 0xB0, 0xA1, 0x61 ).CodePage );
             Assert.Equal( Encoding.Default, Get( 0x61, 0x62 ) );
         }
     }
