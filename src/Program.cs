@@ -13,7 +13,7 @@ namespace PdfMerging
         {
             // The saved settings are written back, not replaced by defaults, so the folder and page
             // size survive a restart; the first start writes the defaults. Where the program folder
-            // cannot be written, the program still starts, and ConfigMgr.Get gives the defaults.
+            // cannot be written, the program still starts without writing.
             try
             {
                 ConfigMgr.Save(ConfigMgr.Get());

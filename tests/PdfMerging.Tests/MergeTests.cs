@@ -142,7 +142,7 @@ namespace PdfMerging.Tests
             Assert.Equal( 1, boxes );
             Assert.Equal( new[] { 110f, 120f, 200f, 210f }, PageSizes( Path.Combine( dir, "first等2个文件.pdf" ) ).Select( s => s[0] ) );
 
-            // A restart keeps them, and the next merge dialog opens with them.
+            // After a restart, the next merge dialog opens with the folder and page size of this merge.
             using ( var timer = new Timer { Interval = 100 } )
             {
                 timer.Tick += ( o, u ) => Application.OpenForms.OfType<Merging>().ToList().ForEach( form => form.Close() );
