@@ -38,9 +38,9 @@ namespace PdfMerging
         /// <summary>
         /// 窗口载入处理
         /// </summary>
-        /// <param name="o">源对象</param>
-        /// <param name="u">事件对象</param>
-        private void FrmMerge_Load( object o, EventArgs u )
+        /// <param name="sender">源对象</param>
+        /// <param name="e">事件对象</param>
+        private void FrmMerge_Load( object sender, EventArgs e )
         {
             // 设置默认保存路径、合并后的页面大小
             List<string> pageSizeItems = new List<string>();
@@ -97,9 +97,9 @@ namespace PdfMerging
         /// <summary>
         /// 合并按钮点击事件处理
         /// </summary>
-        /// <param name="o">源对象</param>
-        /// <param name="u">事件对象</param>
-        private void btnMerge_Click( object o, EventArgs u )
+        /// <param name="sender">源对象</param>
+        /// <param name="e">事件对象</param>
+        private void btnMerge_Click( object sender, EventArgs e )
         {
             string path = this.txtSavePath.Text.Trim();
 
@@ -449,9 +449,9 @@ namespace PdfMerging
         /// <summary>
         /// 取消按钮点击事件
         /// </summary>
-        /// <param name="o">源对象</param>
-        /// <param name="u">事件对象</param>
-        private void btnCancel_Click( object o, EventArgs u )
+        /// <param name="sender">源对象</param>
+        /// <param name="e">事件对象</param>
+        private void btnCancel_Click( object sender, EventArgs e )
         {
             this.DialogResult = DialogResult.Cancel;
         }// end btnCancel_Click
@@ -460,9 +460,9 @@ namespace PdfMerging
         /// <summary>
         /// 选择保存路径点击事件
         /// </summary>
-        /// <param name="o">源对象</param>
-        /// <param name="u">事件对象</param>
-        private void btnSavePath_Click( object o, EventArgs u )
+        /// <param name="sender">源对象</param>
+        /// <param name="e">事件对象</param>
+        private void btnSavePath_Click( object sender, EventArgs e )
         {
             var sltPathDlg  = new FolderBrowserDialog();
 
@@ -505,9 +505,9 @@ namespace PdfMerging
         /// <summary>
         /// 窗口关闭事件
         /// </summary>
-        /// <param name="o">源对象</param>
-        /// <param name="u">事件对象</param>
-        private void FrmMerge_FormClosing( object o, FormClosingEventArgs u )
+        /// <param name="sender">源对象</param>
+        /// <param name="e">事件对象</param>
+        private void FrmMerge_FormClosing( object sender, FormClosingEventArgs e )
         {
             if ( makeFileThread != null && makeFileThread.IsAlive )
             {

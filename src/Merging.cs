@@ -22,9 +22,9 @@ namespace PdfMerging
         /// <summary>
         /// 添加文件按钮点击事件处理
         /// </summary>
-        /// <param name="o">源对象</param>
-        /// <param name="u">事件对象</param>
-        private void btnAddFile_Click( object o, EventArgs u )
+        /// <param name="sender">源对象</param>
+        /// <param name="e">事件对象</param>
+        private void btnAddFile_Click( object sender, EventArgs e )
         {
             using ( var openFileDlg = new OpenFileDialog() )
             {
@@ -48,9 +48,9 @@ namespace PdfMerging
         /// <summary>
         /// 合并按钮点击事件处理
         /// </summary>
-        /// <param name="o">源对象</param>
-        /// <param name="u">事件对象</param>
-        private void btnMerge_Click( object o, EventArgs u )
+        /// <param name="sender">源对象</param>
+        /// <param name="e">事件对象</param>
+        private void btnMerge_Click( object sender, EventArgs e )
         {
             List<PdfFileInfo> pdfFiles = new List<PdfFileInfo>();
 
