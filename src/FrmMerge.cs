@@ -246,7 +246,7 @@ namespace PdfMerging
             // so "1,,3" and a trailing comma are accepted.
             string[] arrParts                        = ( ( string ) pageRange ).Split( new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries );
 
-            string multiRangeOpr                     = "(?<begin>\\d+)\\s*\\-\\s*(?<end>\\d+)";
+            string rangePattern                      = "(?<begin>\\d+)\\s*\\-\\s*(?<end>\\d+)";
 
             foreach ( string part in arrParts )
             {
@@ -254,11 +254,11 @@ namespace PdfMerging
                 {
                     re.Add( int.Parse( part ) );
                 }
-                else if ( System.Text.RegularExpressions.Regex.IsMatch( part, multiRangeOpr ) )
+                else if ( System.Text.RegularExpressions.Regex.IsMatch( part, rangePattern ) )
                 {
                     // A range may be written either way round: "7-3" is swapped to 3..7. The
                     // result is a set, so overlapping parts count each page once.
-                    var regex       = new System.Text.RegularExpressions.Regex( multiRangeOpr );
+                    var regex       = new System.Text.RegularExpressions.Regex( rangePattern );
                     var match       = regex.Match( part );
 
                     int begin       = int.Parse( match.Groups["begin"].Value.Trim() );
@@ -318,7 +318,7 @@ namespace PdfMerging
                             }
                             else
                             {
-                                var user        = DecodePageRange( fileInfo.Pages );
+                                var pages       = DecodePageRange( fileInfo.Pages );
                                 int i           = 1;
 
                                 // Only pages 1 to NumberOfPages are checked, so numbers outside
@@ -327,7 +327,7 @@ namespace PdfMerging
                                 // not the typed order: "5,1-2" gives 1, 2, 5.
                                 while ( i <= reader.NumberOfPages )
                                 {
-                                    if ( user.Contains( i ) )
+                                    if ( pages.Contains( i ) )
                                     {
                                         writer.AddPage( writer.GetImportedPage( reader, i ) );
                                     }
@@ -390,31 +390,31 @@ namespace PdfMerging
                                     // the whole page fits without distortion. For example, a
                                     // 612×792 page placed on 595×842 gives min(0.972, 1.063) =
                                     // 0.972, so the page becomes 595×770.
-                                    float offset                         = Math.Min( pageSizeRect.Width / page.Width, pageSizeRect.Height / page.Height );
+                                    float scale                          = Math.Min( pageSizeRect.Width / page.Width, pageSizeRect.Height / page.Height );
 
                                     // The matrix (s, 0, 0, s, x, y) scales both axes equally with
                                     // no rotation. x and y centre the scaled page: in the example
                                     // above, x = 0 and y = (842 − 770) / 2 = 36.
-                                    cb.AddTemplate( page, offset, 0, 0, offset, ( pageSizeRect.Width - page.Width * offset ) / 2f, ( pageSizeRect.Height - page.Height * offset ) / 2f );
+                                    cb.AddTemplate( page, scale, 0, 0, scale, ( pageSizeRect.Width - page.Width * scale ) / 2f, ( pageSizeRect.Height - page.Height * scale ) / 2f );
                                 }
                             }
                             else
                             {
                                 // 部分复制
-                                var user        = DecodePageRange( fileInfo.Pages );
+                                var pages       = DecodePageRange( fileInfo.Pages );
                                 int i           = 1;
 
                                 while ( i <= reader.NumberOfPages )
                                 {
-                                    if ( user.Contains( i ) )
+                                    if ( pages.Contains( i ) )
                                     {
                                         doc.NewPage();
 
                                         var page                             = writer.GetImportedPage( reader, i );
 
-                                        float offset                         = Math.Min( pageSizeRect.Width / page.Width, pageSizeRect.Height / page.Height );
+                                        float scale                          = Math.Min( pageSizeRect.Width / page.Width, pageSizeRect.Height / page.Height );
 
-                                        cb.AddTemplate( page, offset, 0, 0, offset, ( pageSizeRect.Width - page.Width * offset ) / 2f, ( pageSizeRect.Height - page.Height * offset ) / 2f );
+                                        cb.AddTemplate( page, scale, 0, 0, scale, ( pageSizeRect.Width - page.Width * scale ) / 2f, ( pageSizeRect.Height - page.Height * scale ) / 2f );
                                     }
 
                                     i++;
