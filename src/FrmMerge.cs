@@ -238,13 +238,13 @@ namespace PdfMerging
         /// </summary>
         /// <param name="pageRange">页码区域字符串</param>
         /// <returns>处理后的页码</returns>
-        private static HashSet<int> DecodePageRange( object pageRange )
+        private static HashSet<int> DecodePageRange( string pageRange )
         {
             HashSet<int> re                          = new HashSet<int>();
 
             // Split on both the ASCII comma and the full-width comma. Empty entries are dropped,
             // so "1,,3" and a trailing comma are accepted.
-            string[] arrParts                        = ( ( string ) pageRange ).Split( new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries );
+            string[] arrParts                        = pageRange.Split( new char[] { ',', '，' }, StringSplitOptions.RemoveEmptyEntries );
 
             string rangePattern                      = "(?<begin>\\d+)\\s*\\-\\s*(?<end>\\d+)";
 
@@ -280,7 +280,7 @@ namespace PdfMerging
                 {
                     // One part that cannot be parsed aborts the whole merge. The message reaches
                     // the user through the catch in DoMergeThread.
-                    throw new Exception( "无法解析页码数据:" + ( string ) pageRange );
+                    throw new Exception( "无法解析页码数据:" + pageRange );
                 }
             }
 
@@ -468,7 +468,7 @@ namespace PdfMerging
 
             sltPathDlg.ShowNewFolderButton = true;
 
-            string path     = ( string ) this.txtSavePath.Text.Trim();
+            string path     = this.txtSavePath.Text.Trim();
             bool  hasPath   = Directory.Exists( path );
 
             if ( hasPath )
