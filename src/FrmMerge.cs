@@ -250,16 +250,15 @@ namespace PdfMerging
 
             foreach ( string part in arrParts )
             {
-                if ( System.Text.RegularExpressions.Regex.IsMatch( part, "^\\d+$" ) )
+                if ( Regex.IsMatch( part, "^\\d+$" ) )
                 {
                     re.Add( int.Parse( part ) );
                 }
-                else if ( System.Text.RegularExpressions.Regex.IsMatch( part, rangePattern ) )
+                else if ( Regex.IsMatch( part, rangePattern ) )
                 {
                     // A range may be written either way round: "7-3" is swapped to 3..7. The
                     // result is a set, so overlapping parts count each page once.
-                    var regex       = new System.Text.RegularExpressions.Regex( rangePattern );
-                    var match       = regex.Match( part );
+                    var match       = Regex.Match( part, rangePattern );
 
                     int begin       = int.Parse( match.Groups["begin"].Value.Trim() );
                     int end         = int.Parse( match.Groups["end"].Value.Trim() );
