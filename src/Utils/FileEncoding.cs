@@ -35,7 +35,7 @@ namespace PdfMerging.Utils
             Encoding defaultEncoding = Encoding.Default;
             byte[] fileHeaderBuffer = new byte[BUFFER_SIZE];
             // Files under three bytes get Encoding.Default, not the GB2312 fallback.
-            if (stream.Length < 3)
+            if (stream.Length < BUFFER_SIZE)
             {
                 return defaultEncoding;
             }
