@@ -432,10 +432,6 @@ namespace PdfMerging
                             if ( r != null )
                             {
                                 r.Close();
-                            }
-
-                            if ( r != null )
-                            {
                                 r.Dispose();
                             }
                         }
