@@ -2,7 +2,6 @@ using PdfMerging.Model;
 using PdfMerging.Utils;
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
