@@ -17,9 +17,8 @@ namespace PdfMerging.Utils
         private static byte _pattern = 128;
         public static Encoding Get(string file_name)
         {
-            Encoding code;
             FileStream fs = new FileStream(file_name, FileMode.Open, FileAccess.Read);
-            code = GetEncoding(fs);
+            Encoding code = GetEncoding(fs);
             fs.Close();
             return code;
         }
@@ -32,12 +31,11 @@ namespace PdfMerging.Utils
         /// <returns>编码</returns>
         private static Encoding GetEncoding(Stream stream)
         {
-            Encoding defaultEncoding = Encoding.Default;
             byte[] fileHeaderBuffer = new byte[BUFFER_SIZE];
             // Files under three bytes get Encoding.Default, not the GB2312 fallback.
             if (stream.Length < BUFFER_SIZE)
             {
-                return defaultEncoding;
+                return Encoding.Default;
             }
             stream.Read(fileHeaderBuffer, 0, BUFFER_SIZE);
             // Used when there is no UTF-16 BOM and the bytes do not pass the UTF-8 check.
