@@ -89,7 +89,7 @@ namespace PdfMerging.Tests
             FrmMerge dialog = null;
             using ( var timer = new Timer { Interval = 100 } )
             {
-                timer.Tick += ( o, u ) =>
+                timer.Tick += ( sender, e ) =>
                 {
                     foreach ( Form form in Application.OpenForms.Cast<Form>().ToList() )
                     {
@@ -145,7 +145,7 @@ namespace PdfMerging.Tests
             // After a restart, the next merge dialog opens with the folder and page size of this merge.
             using ( var timer = new Timer { Interval = 100 } )
             {
-                timer.Tick += ( o, u ) => Application.OpenForms.OfType<Merging>().ToList().ForEach( form => form.Close() );
+                timer.Tick += ( sender, e ) => Application.OpenForms.OfType<Merging>().ToList().ForEach( form => form.Close() );
                 timer.Start();
                 typeof( Merging ).Assembly.EntryPoint.Invoke( null, null );
             }
